@@ -44,7 +44,7 @@ namespace LibLegoRacers {
             while (BinaryFile.PeekByte(stream) != -1) {
                 byte group = (byte)stream.ReadByte();
 
-                if (group == BLOCK_ID_CHECKPOINTS)
+                if (group != BLOCK_ID_CHECKPOINTS)
                     return false;
 
                 if (stream.ReadByte() != BinaryFile.LEFT_BRACKET)

@@ -212,8 +212,11 @@ namespace LibLegoRacers {
              */
             public static Directory FromDirectory(string path) {
                 Directory obj = new Directory();
-                foreach (string folder in System.IO.Directory.GetDirectories(path, "*", SearchOption.TopDirectoryOnly))
-                    obj.ChildDirectories.Add(Directory.FromDirectory(folder));
+                foreach (string folder in System.IO.Directory.GetDirectories(path, "*", SearchOption.TopDirectoryOnly)) {
+                    Directory child = Directory.FromDirectory(folder);
+                    child.Name = new DirectoryInfo(folder).Name;
+                    obj.ChildDirectories.Add(child);
+                }
                 foreach (string file in System.IO.Directory.GetFiles(path, "*", SearchOption.TopDirectoryOnly))
                     obj.ChildFiles.Add(File.FromFile(file));
 

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Text;
+using LibLegoRacers;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests {
+    public class LibraryTests {
+        private static string TempPath() {
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        }
+
+        private static void Name(BinaryWriter w, string name) {
+            w.Write(Encoding.ASCII.GetBytes(name.PadRight(12, '\0')));
+        }
+
+        // An LJAM archive: A.TXT ("hello") at the root, SUB/B.TXT ("world").
+        private static string Archive(string magic = "LJAM") {
+            MemoryStream s = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(s);
+            w.Write(Encoding.ASCII.GetBytes(magic));
+            w.Write(1); Name(w, "A.TXT"); w.Write(76); w.Write(5);
+            w.Write(1); Name(w, "SUB"); w.Write(48);
+            w.Write(1); Name(w, "B.TXT"); w.Write(81); w.Write(5);
+            w.Write(0);
+            w.Write(Encoding.ASCII.GetBytes("helloworld"));
+            string path = TempPath();
+            File.WriteAllBytes(path, s.ToArray());
+            return path;
+        }
+
+        // A CPB stream of two checkpoints, written with BinaryFile's writers.
+        internal static MemoryStream Checkpoints() {
+            MemoryStream s = new MemoryStream();
+            s.WriteByte(39);
+            s.WriteByte(BinaryFile.LEFT_BRACKET);
+            BinaryFile.WriteInt32(s, 2, true);
+            s.WriteByte(BinaryFile.RIGHT_BRACKET);
+            s.WriteByte(BinaryFile.LEFT_MOUSTACHE);
+            for (int i = 1; i <= 2; i++) {
+                s.WriteByte(39);
+                s.WriteByte(BinaryFile.LEFT_MOUSTACHE);
+                s.WriteByte(40);
+                BinaryFile.WriteArrayHeader(s, 4, BinaryFile.TYPE_FLOAT);
+                foreach (float f in new float[] { 0, 1, 0, 5 })
+                    BinaryFile.WriteFloat32(s, f, false);
+                s.WriteByte(42);
+                BinaryFile.WriteFloat32(s, 10 * i, true);
+                BinaryFile.WriteFloat32(s, 20 * i, true);
+                BinaryFile.WriteFloat32(s, -30 * i, true);
+                s.WriteByte(41);
+                BinaryFile.WriteArrayHeader(s, 1, BinaryFile.TYPE_INT32);
+                BinaryFile.WriteInt32(s, 100 + i, false);
+                s.WriteByte(BinaryFile.RIGHT_MOUSTACHE);
+            }
+            s.WriteByte(BinaryFile.RIGHT_MOUSTACHE);
+            s.Position = 0;
+            return s;
+        }
+
+        [Fact]
+        public void OpensArchiveAndFindsFolderAndFile() {
+            JAM jam = JAM.FromArchive(Archive());
+
+            Assert.Equal("hello", Encoding.ASCII.GetString(jam.RootDirectory.ChildFileWithName("A.TXT").Data));
+            Assert.Equal("world", Encoding.ASCII.GetString(jam.RootDirectory.ChildDirWithName("SUB").ChildFileWithName("B.TXT").Data));
+        }
+
+        [Fact]
+        public void ExtractsArchiveWithAndWithoutLog() {
+            JAM jam = JAM.FromArchive(Archive());
+            string quiet = TempPath(), logged = TempPath();
+            StringWriter log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try {
+                jam.ExtractToDisk(quiet);
+                Assert.Equal("", log.ToString());
+                jam.ExtractToDisk(logged, true);
+            } finally {
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("B.TXT", log.ToString());
+            foreach (string dir in new[] { quiet, logged }) {
+                Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "A.TXT")));
+                Assert.Equal("world", File.ReadAllText(Path.Combine(dir, "SUB", "B.TXT")));
+            }
+        }
+
+        [Fact]
+        public void BuildsTreeFromDirectory() {
+            string dir = TempPath();
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(Path.Combine(dir, "sub", "b.txt"), "world");
+
+            JAM jam = JAM.FromDirectory(dir);
+            Assert.Equal("", jam.RootDirectory.Name);
+            Assert.Equal("world", Encoding.ASCII.GetString(jam.RootDirectory.ChildDirWithName("sub").ChildFileWithName("b.txt").Data));
+
+            string output = TempPath();
+            jam.ExtractToDisk(output);
+            Assert.True(File.Exists(Path.Combine(output, "sub", "b.txt")));
+        }
+
+        [Fact]
+        public void JamRefusesBadInput() {
+            Assert.Throws<Exception>(() => JAM.FromArchive(Archive("LJAX")));
+            Assert.Throws<Exception>(() => new JAM.File("thirteen.char", new byte[0]));
+            Assert.Throws<Exception>(() => JAM.FromArchive(Archive()).RootDirectory.ChildDirWithName("NONE"));
+
+            JAM jam = new JAM();
+            jam.RootDirectory.ChildFiles.Add(new JAM.File("../evil", new byte[1]));
+            string output = TempPath();
+            Assert.Throws<Exception>(() => jam.ExtractToDisk(output));
+            Assert.False(File.Exists(Path.Combine(output, "..", "evil")));
+        }
+
+        [Fact]
+        public void ReadsCheckpointsWrittenWithTheWriters() {
+            string path = TempPath();
+            File.WriteAllBytes(path, Checkpoints().ToArray());
+            CPB cpb = new CPB();
+
+            Assert.True(cpb.LoadFromFile(path));
+            Assert.Equal(2, cpb.Checkpoints.Length);
+            Assert.Equal(102, cpb.Checkpoints[1].id);
+            Assert.Equal(new float[] { 20, 40, -60, 1, 5 }, new[] { cpb.Checkpoints[1].x, cpb.Checkpoints[1].y, cpb.Checkpoints[1].z, cpb.Checkpoints[1].ny, cpb.Checkpoints[1].f4 });
+        }
+
+        [Fact]
+        public void CheckpointByteOutOfPlaceReturnsFalse() {
+            byte[] data = Checkpoints().ToArray();
+            data[data.Length - 2] = 0x00;
+            Assert.False(new CPB().LoadFromStream(new MemoryStream(data)));
+        }
+    }
+}

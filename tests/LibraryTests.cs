@@ -60,6 +60,75 @@ namespace Tests {
             return s;
         }
 
+        private static void BlockHeader(Stream s, byte id, int count) {
+            s.WriteByte(id);
+            s.WriteByte(BinaryFile.LEFT_BRACKET);
+            BinaryFile.WriteInt32(s, count, true);
+            s.WriteByte(BinaryFile.RIGHT_BRACKET);
+            s.WriteByte(BinaryFile.LEFT_MOUSTACHE);
+        }
+
+        // A model: a material, two vertices with normals, one with a colour, a triangle, metadata and a scale.
+        // Shortened, the vertices with normals are an array of a struct and the triangle is a struct instance.
+        private static byte[] Model(bool shortened) {
+            MemoryStream s = new MemoryStream();
+            BlockHeader(s, 0x27, 1);
+            BinaryFile.WriteNullTerminatedString(s, "brick", true);
+            s.WriteByte(BinaryFile.RIGHT_MOUSTACHE);
+            BlockHeader(s, 0x29, 2);
+            if (shortened) {
+                byte f = BinaryFile.TYPE_FLOAT;
+                BinaryFile.WriteStructDef(s, 0x80, new[] { f, f, f, f, f, f, f, f });
+                BinaryFile.WriteArrayHeader(s, 2, 0x80);
+            }
+            for (int i = 0; i < 2; i++)
+                foreach (float f in new float[] { i, 2, 3, 0, 0, 0, 1, 0 })
+                    BinaryFile.WriteFloat32(s, f, !shortened);
+            s.WriteByte(BinaryFile.RIGHT_MOUSTACHE);
+            BlockHeader(s, 0x2A, 1);
+            foreach (float f in new float[] { 7, 8, 9, 0, 0 })
+                BinaryFile.WriteFloat32(s, f, true);
+            s.Write(new byte[] { BinaryFile.TYPE_BYTE, 1, BinaryFile.TYPE_BYTE, 2, BinaryFile.TYPE_BYTE, 3, BinaryFile.TYPE_BYTE, 4 }, 0, 8);
+            s.WriteByte(BinaryFile.RIGHT_MOUSTACHE);
+            BlockHeader(s, 0x2D, 1);
+            if (shortened) {
+                BinaryFile.WriteStructDef(s, 0x81, new[] { BinaryFile.TYPE_INT16, BinaryFile.TYPE_BYTE, BinaryFile.TYPE_INT32 });
+                s.WriteByte(0x81);
+                BinaryFile.WriteInt16(s, 0, false);
+                s.WriteByte(1);
+                BinaryFile.WriteInt32(s, 2, false);
+            } else
+                for (int i = 0; i < 3; i++)
+                    BinaryFile.WriteInt32(s, i, true);
+            s.WriteByte(BinaryFile.RIGHT_MOUSTACHE);
+            BlockHeader(s, 0x2E, 1);
+            s.Write(new byte[] { 0x30, BinaryFile.LEFT_MOUSTACHE, 0x31, BinaryFile.RIGHT_MOUSTACHE, BinaryFile.RIGHT_MOUSTACHE }, 0, 5);
+            s.WriteByte(0x33);
+            BinaryFile.WriteFloat32(s, 1, true);
+            return s.ToArray();
+        }
+
+        [Fact]
+        public void ReadsModelInBothForms() {
+            foreach (bool shortened in new[] { false, true }) {
+                GDB gdb = new GDB();
+                Assert.True(gdb.LoadFromStream(new MemoryStream(Model(shortened))));
+                Assert.Equal(3, gdb.Vertices.Length);
+                Assert.Equal(new float[] { 1, 2, 3, 0, 1, 0 }, new[] { gdb.Vertices[1].x, gdb.Vertices[1].y, gdb.Vertices[1].z, gdb.Vertices[1].nx, gdb.Vertices[1].ny, gdb.Vertices[1].nz });
+                Assert.Equal(new float[] { 7, 8, 9, 0 }, new[] { gdb.Vertices[2].x, gdb.Vertices[2].y, gdb.Vertices[2].z, gdb.Vertices[2].ny });
+                Assert.Equal(new[] { 0, 1, 2 }, new[] { gdb.Triangles[0].v1, gdb.Triangles[0].v2, gdb.Triangles[0].v3 });
+            }
+        }
+
+        [Fact]
+        public void ModelByteOutOfPlaceReturnsFalse() {
+            byte[] unknownBlock = Model(false), notAFloat = Model(false);
+            unknownBlock[0] = 0x50;
+            notAFloat[notAFloat.Length - 5] = BinaryFile.TYPE_INT32;
+            Assert.False(new GDB().LoadFromStream(new MemoryStream(unknownBlock)));
+            Assert.False(new GDB().LoadFromStream(new MemoryStream(notAFloat)));
+        }
+
         [Fact]
         public void OpensArchiveAndFindsFolderAndFile() {
             JAM jam = JAM.FromArchive(Archive());

@@ -6,6 +6,7 @@ namespace LibLegoRacers.Example {
         /*
          * Usage: LibLegoRacers.Example.exe <file.jam or folder> <output folder>
          *        LibLegoRacers.Example.exe <file.cpb>
+         *        LibLegoRacers.Example.exe <file.gdb>
          */
         static int Main(string[] args) {
             if (args.Length == 2) {
@@ -26,7 +27,18 @@ namespace LibLegoRacers.Example {
                 return 0;
             }
 
-            Console.WriteLine("Usage: LibLegoRacers.Example <file.jam or folder> <output folder> | <file.cpb>");
+            if (args.Length == 1 && args[0].EndsWith(".gdb", StringComparison.OrdinalIgnoreCase)) {
+                GDB gdb = new GDB();
+                if (!gdb.LoadFromFile(args[0])) {
+                    Console.WriteLine("Not a model file: " + args[0]);
+                    return 1;
+                }
+
+                Console.WriteLine(gdb.Vertices.Length + " vertices, " + gdb.Triangles.Length + " triangles");
+                return 0;
+            }
+
+            Console.WriteLine("Usage: LibLegoRacers.Example <file.jam or folder> <output folder> | <file.cpb> | <file.gdb>");
             return 1;
         }
     }

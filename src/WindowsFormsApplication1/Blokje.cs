@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework.Graphics;
 using LibLegoRacers;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics.PackedVector;
 
 namespace WindowsFormsApplication1
 {
@@ -60,8 +59,8 @@ namespace WindowsFormsApplication1
 
             // Order matters: Draw and UpdatePositionandColor address the block as element 0 and
             // the spiral as element 1.
-            drawobject.Add(new DrawObject(block, kleur, x, y, z));
-            drawobject.Add(new DrawObject(spiral, kleur, x, y, z));
+            drawobject.Add(new DrawObject(block, (Brick.BrickColor)kleur, x, y, z));
+            drawobject.Add(new DrawObject(spiral, (Brick.BrickColor)kleur, x, y, z));
             
         }
 
@@ -79,8 +78,8 @@ namespace WindowsFormsApplication1
         /// </summary>
         public void UpdatePositionandColor()
         {
-            drawobject[0].UpdatePositionandColor(getPosition, Formules.stringToXnaColor(kleur), selected);
-            drawobject[1].UpdatePositionandColor(getPosition, Formules.stringToXnaColor(kleur), selected);
+            drawobject[0].UpdatePositionandColor(getPosition, Formules.stringToXnaColor((Brick.BrickColor)kleur), selected);
+            drawobject[1].UpdatePositionandColor(getPosition, Formules.stringToXnaColor((Brick.BrickColor)kleur), selected);
         }
 
 

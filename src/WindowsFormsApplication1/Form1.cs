@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using LibLegoRacers;
+
+namespace WindowsFormsApplication1 {
+    public enum RenderModes {
+        Wait,
+        Draw,
+    }
+
+    public partial class Form1 : Form {
+        internal GraphicsDevice device;
+        private BasicEffect effect;
+        private Camera camera;
+        internal GDB block = new GDB();
+        internal GDB spiral = new GDB();
+        internal List<Brick> bricks = new List<Brick>();
+
+        public Form1() {
+            InitializeComponent();
+        }
+
+        // Draw while the viewport can be drawn; Wait before the device is made and while the window is minimised.
+        public RenderModes RefreshMode {
+            get {
+                if (device == null || WindowState == FormWindowState.Minimized)
+                    return RenderModes.Wait;
+                return RenderModes.Draw;
+            }
+        }
+
+        private void Form1_Load(object sender, EventArgs e) {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            if (!block.LoadFromFile(Path.Combine(folder, "block.gdb")) || !spiral.LoadFromFile(Path.Combine(folder, "spiral.gdb")))
+                throw new Exception("The brick models can't be read.");
+
+            PresentationParameters parameters = new PresentationParameters();
+            parameters.DeviceWindowHandle = viewport.Handle;
+            parameters.BackBufferWidth = viewport.Width;
+            parameters.BackBufferHeight = viewport.Height;
+            device = new GraphicsDevice(GraphicsAdapter.DefaultAdapter, GraphicsProfile.HiDef, parameters);
+
+            effect = new BasicEffect(device);
+            effect.VertexColorEnabled = true;
+            effect.EnableDefaultLighting();
+
+            camera = new Camera(new Vector3(0, 20, 100), new Vector3(0, 0, 0), new Vector3(0, 1, 0));
+        }
+
+        public void Render() {
+            camera.Update();
+            device.Clear(Color.CornflowerBlue);
+            effect.View = camera.ViewMatrix;
+            effect.Projection = camera.ProjectionMatrix;
+
+            foreach (EffectPass pass in effect.CurrentTechnique.Passes) {
+                pass.Apply();
+
+                foreach (Brick brick in bricks)
+                    brick.Draw(device, effect);
+            }
+
+            device.Present();
+        }
+    }
+}

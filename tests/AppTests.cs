@@ -2,6 +2,7 @@ using LibLegoRacers;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Application = System.Windows.Forms.Application;
 using WindowsFormsApplication1;
 using Xunit;
 
@@ -69,13 +70,34 @@ namespace Tests {
             using (Form1 form = new Form1()) {
                 Assert.Equal(RenderModes.Wait, form.RefreshMode);
                 form.Show();
-                System.Windows.Forms.Application.DoEvents();
+                Application.DoEvents();
                 Assert.Equal(RenderModes.Draw, form.RefreshMode);
-
-                form.bricks.Add(new Brick(Brick.BrickColor.Blue, 0, 0, 0, 0, form.block, form.spiral));
                 form.Render();
-                Assert.Equal(form.spiral.Vertices.Length, form.device.LastVertices.Length);
-                Assert.True(form.spiral.Vertices.Length > 0);
+            }
+        }
+
+        [Fact]
+        public void FormAddsChoosesAndMovesBricks() {
+            using (Form1 form = new Form1()) {
+                form.Show();
+                Application.DoEvents();
+                form.colourBox.SelectedItem = "RED";
+                form.numY.Value = 10;
+                form.addButton.PerformClick();
+                Assert.Equal(1, form.brickList.Items.Count);
+                form.Render();
+                VertexPositionColorNormal[] drawn = (VertexPositionColorNormal[])form.device.LastVertices;
+                Assert.Equal(Color.Red, drawn[0].Color);
+                Assert.Equal(form.spiral.Vertices[0].y + 10, drawn[0].Position.Y);
+
+                form.brickList.SelectedIndex = 0;
+                form.numY.Value = 30;
+                form.Render();
+                drawn = (VertexPositionColorNormal[])form.device.LastVertices;
+                Assert.Equal(form.spiral.Vertices[0].y + 30, drawn[0].Position.Y);
+                Assert.True(form.bricks[0].selected);
+                Assert.Equal("0: Red (0, 30, 0)", form.brickList.Items[0]);
+                Assert.Equal(0, form.brickList.SelectedIndex);
             }
         }
     }

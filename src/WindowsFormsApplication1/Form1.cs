@@ -16,12 +16,15 @@ namespace WindowsFormsApplication1 {
         internal GraphicsDevice device;
         private BasicEffect effect;
         private Camera camera;
-        internal GDB block = new GDB();
+        private GDB block = new GDB();
         internal GDB spiral = new GDB();
         internal List<Brick> bricks = new List<Brick>();
+        private Brick chosen; // the brick chosen in the list
+        private bool showing; // true while the controls are set to the chosen brick
 
         public Form1() {
             InitializeComponent();
+            colourBox.SelectedIndex = 0;
         }
 
         // Draw while the viewport can be drawn; Wait before the device is made and while the window is minimised.
@@ -65,6 +68,51 @@ namespace WindowsFormsApplication1 {
             }
 
             device.Present();
+        }
+
+        private void addButton_Click(object sender, EventArgs e) {
+            Brick brick = new Brick(Formules.fromStringToBrickColor((string)colourBox.SelectedItem), (float)numX.Value, (float)numY.Value, (float)numZ.Value, bricks.Count, block, spiral);
+            bricks.Add(brick);
+            brickList.Items.Add(Describe(brick));
+        }
+
+        private void brickList_SelectedIndexChanged(object sender, EventArgs e) {
+            if (chosen != null) {
+                chosen.selected = false;
+                chosen.UpdatePositionandColor();
+            }
+
+            chosen = brickList.SelectedIndex < 0 ? null : bricks[brickList.SelectedIndex];
+
+            if (chosen == null)
+                return;
+
+            showing = true;
+            colourBox.SelectedItem = chosen.kleur.ToString().ToUpper();
+            numX.Value = (decimal)chosen.x;
+            numY.Value = (decimal)chosen.y;
+            numZ.Value = (decimal)chosen.z;
+            showing = false;
+
+            chosen.selected = true;
+            chosen.UpdatePositionandColor();
+        }
+
+        // The colour or a number changed: the chosen brick takes the controls' values.
+        private void brick_Changed(object sender, EventArgs e) {
+            if (chosen == null || showing)
+                return;
+
+            chosen.kleur = Formules.fromStringToBrickColor((string)colourBox.SelectedItem);
+            chosen.x = (float)numX.Value;
+            chosen.y = (float)numY.Value;
+            chosen.z = (float)numZ.Value;
+            chosen.UpdatePositionandColor();
+            brickList.Items[bricks.IndexOf(chosen)] = Describe(chosen);
+        }
+
+        private static string Describe(Brick brick) {
+            return brick.id + ": " + brick.kleur + " (" + brick.x + ", " + brick.y + ", " + brick.z + ")";
         }
     }
 }

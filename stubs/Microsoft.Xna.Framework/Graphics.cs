@@ -62,8 +62,8 @@ namespace Microsoft.Xna.Framework.Graphics {
         }
 
         public void DrawUserIndexedPrimitives<T>(PrimitiveType primitiveType, T[] vertexData, int vertexOffset, int numVertices, int[] indexData, int indexOffset, int primitiveCount) where T : struct, IVertexType {
-            LastVertices = (T[])vertexData.Clone();
-            LastIndices = (int[])indexData.Clone();
+            LastVertices = vertexData;
+            LastIndices = indexData;
             LastPrimitiveCount = primitiveCount;
         }
 

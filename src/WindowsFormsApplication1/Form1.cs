@@ -108,7 +108,7 @@ namespace WindowsFormsApplication1 {
             chosen.y = (float)numY.Value;
             chosen.z = (float)numZ.Value;
             chosen.UpdatePositionandColor();
-            brickList.Items[bricks.IndexOf(chosen)] = Describe(chosen);
+            brickList.Items[brickList.SelectedIndex] = Describe(chosen);
         }
 
         private static string Describe(Brick brick) {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading.Tasks;
 using LibLegoRacers;
 using Xunit;
 
@@ -127,6 +128,12 @@ namespace Tests {
             notAFloat[notAFloat.Length - 5] = BinaryFile.TYPE_INT32;
             Assert.False(new GDB().LoadFromStream(new MemoryStream(unknownBlock)));
             Assert.False(new GDB().LoadFromStream(new MemoryStream(notAFloat)));
+
+            byte[] cutInString = new byte[Array.IndexOf(Model(false), (byte)'k')];
+            Array.Copy(Model(false), cutInString, cutInString.Length);
+            Task<bool> load = Task.Run(() => new GDB().LoadFromStream(new MemoryStream(cutInString)));
+            Assert.True(load.Wait(10000), "a model that ends inside a string never finished loading");
+            Assert.False(load.Result);
         }
 
         [Fact]
@@ -194,6 +201,7 @@ namespace Tests {
             CPB cpb = new CPB();
 
             Assert.True(cpb.LoadFromFile(path));
+            File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); // the file was closed
             Assert.Equal(2, cpb.Checkpoints.Length);
             Assert.Equal(102, cpb.Checkpoints[1].id);
             Assert.Equal(new float[] { 20, 40, -60, 1, 5 }, new[] { cpb.Checkpoints[1].x, cpb.Checkpoints[1].y, cpb.Checkpoints[1].z, cpb.Checkpoints[1].ny, cpb.Checkpoints[1].f4 });

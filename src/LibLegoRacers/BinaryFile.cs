@@ -78,10 +78,10 @@ namespace LibLegoRacers {
         }
 
         public static string ReadNullTerminatedString(Stream stream) {
-            byte c;
+            int c;
             string result = "";
 
-            while ((c = (byte)stream.ReadByte()) != 0x00)
+            while ((c = stream.ReadByte()) > 0x00)
                 result += (char)c;
 
             return result;

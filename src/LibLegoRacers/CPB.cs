@@ -29,8 +29,8 @@ namespace LibLegoRacers {
          * and puts it into a seperate structs for each object type. Returns if the stream was succesfull or not.
          */ 
         public bool LoadFromFile(string path) {
-            FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
-            return LoadFromStream(stream);
+            using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+                return LoadFromStream(stream);
         }
 
         /*

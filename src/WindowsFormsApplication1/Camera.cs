@@ -142,7 +142,7 @@ namespace WindowsFormsApplication1 {
 
             Vector3 rotatedFocus = Vector3.Transform(focusVec, transMatrix);
 
-            Vector3 focus = eye + rotatedFocus;
+            focus = eye + rotatedFocus;
 
             Vector3 upVec = new Vector3(0, 1, 0);
             Vector3 vecUp = Vector3.Transform(upVec, transMatrix);

@@ -6,7 +6,6 @@ namespace WindowsFormsApplication1 {
         //-------------DEC TO HEX STRING BCOLOR FORMULES-------------------
         public static int fromHexStringtoInt(string s) {
             int intcolor = Convert.ToInt32((s),16);
-            char.ConvertFromUtf32((int)intcolor);
             return intcolor;            
         }
 
@@ -20,7 +19,8 @@ namespace WindowsFormsApplication1 {
             if (s == "RED") { return byte.Parse("42"); }
             else if (s == "YELLOW") { return byte.Parse("43"); }
             else if (s == "BLUE") { return byte.Parse("44"); }
-            else return byte.Parse("45");
+            else if (s == "GREEN") { return byte.Parse("45"); }
+            else return byte.Parse("0");
         }
 
         public static Microsoft.Xna.Framework.Color stringToXnaColor(Brick.BrickColor s) {

@@ -129,9 +129,8 @@ namespace Tests {
             Assert.False(new GDB().LoadFromStream(new MemoryStream(unknownBlock)));
             Assert.False(new GDB().LoadFromStream(new MemoryStream(notAFloat)));
 
-            byte[] cutInString = new byte[Array.IndexOf(Model(false), (byte)'k')];
-            Array.Copy(Model(false), cutInString, cutInString.Length);
-            Task<bool> load = Task.Run(() => new GDB().LoadFromStream(new MemoryStream(cutInString)));
+            byte[] model = Model(false);
+            Task<bool> load = Task.Run(() => new GDB().LoadFromStream(new MemoryStream(model, 0, Array.IndexOf(model, (byte)'k'))));
             Assert.True(load.Wait(10000), "a model that ends inside a string never finished loading");
             Assert.False(load.Result);
         }

@@ -27,6 +27,10 @@ namespace WindowsFormsApplication1 {
             eye = camEye; 
             focus = camFocus;  
 
+            Vector3 dir = focus - eye;
+            xrot = (float)Math.Atan2(-dir.X, -dir.Z);
+            yrot = (float)Math.Atan2(dir.Y, Math.Sqrt(dir.X * dir.X + dir.Z * dir.Z));
+
             float aspectRatio = 1.3333334f;
 
             viewMatrix = Matrix.CreateLookAt(eye, focus, up);

@@ -5,8 +5,7 @@ namespace WindowsFormsApplication1 {
     static class Formules {
         //-------------DEC TO HEX STRING BCOLOR FORMULES-------------------
         public static int fromHexStringtoInt(string s) {
-            int intcolor = Convert.ToInt32((s),16);
-            return intcolor;            
+            return Convert.ToInt32(s, 16);
         }
 
         public static string fromInttoHexString(int i) {
@@ -16,11 +15,11 @@ namespace WindowsFormsApplication1 {
 
 
         public static byte fromColortoByte(string s) {
-            if (s == "RED") { return byte.Parse("42"); }
-            else if (s == "YELLOW") { return byte.Parse("43"); }
-            else if (s == "BLUE") { return byte.Parse("44"); }
-            else if (s == "GREEN") { return byte.Parse("45"); }
-            else return byte.Parse("0");
+            if (s == "RED") { return (byte)Brick.BrickColor.Red; }
+            else if (s == "YELLOW") { return (byte)Brick.BrickColor.Yellow; }
+            else if (s == "BLUE") { return (byte)Brick.BrickColor.Blue; }
+            else if (s == "GREEN") { return (byte)Brick.BrickColor.Green; }
+            else return (byte)Brick.BrickColor.White;
         }
 
         public static Microsoft.Xna.Framework.Color stringToXnaColor(Brick.BrickColor s) {

@@ -59,8 +59,8 @@ namespace Tests {
             Assert.Equal(42, Formules.fromHexStringtoInt("2A"));
             Assert.Equal("2A", Formules.fromInttoHexString(42));
             Assert.Equal(new byte[] { 42, 43, 44, 45 }, new[] { Formules.fromColortoByte("RED"), Formules.fromColortoByte("YELLOW"), Formules.fromColortoByte("BLUE"), Formules.fromColortoByte("GREEN") });
-            Assert.Equal(Color.Green, Formules.stringToXnaColor(Brick.BrickColor.Green));
-            Assert.Equal(Color.White, Formules.stringToXnaColor(Brick.BrickColor.None));
+            Assert.Equal(Color.Green, Formules.fromBrickColorToXnaColor(Brick.BrickColor.Green));
+            Assert.Equal(Color.White, Formules.fromBrickColorToXnaColor(Brick.BrickColor.None));
             Assert.Equal(Brick.BrickColor.Yellow, Formules.fromStringToBrickColor("YELLOW"));
             Assert.Equal(Brick.BrickColor.White, Formules.fromStringToBrickColor("PINK"));
         }

@@ -78,8 +78,8 @@ namespace WindowsFormsApplication1
         /// </summary>
         public void UpdatePositionandColor()
         {
-            drawobject[0].UpdatePositionandColor(getPosition, Formules.stringToXnaColor((Brick.BrickColor)kleur), selected);
-            drawobject[1].UpdatePositionandColor(getPosition, Formules.stringToXnaColor((Brick.BrickColor)kleur), selected);
+            drawobject[0].UpdatePositionandColor(getPosition, Formules.fromBrickColorToXnaColor((Brick.BrickColor)kleur), selected);
+            drawobject[1].UpdatePositionandColor(getPosition, Formules.fromBrickColorToXnaColor((Brick.BrickColor)kleur), selected);
         }
 
 

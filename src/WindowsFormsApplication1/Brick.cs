@@ -50,8 +50,8 @@ namespace WindowsFormsApplication1 {
         }
 
         public void UpdatePositionandColor() {
-            drawobject[0].UpdatePositionandColor(getPosition, Formules.stringToXnaColor(kleur), selected);
-            drawobject[1].UpdatePositionandColor(getPosition, Formules.stringToXnaColor(kleur), selected);
+            drawobject[0].UpdatePositionandColor(getPosition, Formules.fromBrickColorToXnaColor(kleur), selected);
+            drawobject[1].UpdatePositionandColor(getPosition, Formules.fromBrickColorToXnaColor(kleur), selected);
         }
     }
 }

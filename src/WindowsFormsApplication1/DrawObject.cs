@@ -20,7 +20,7 @@ namespace WindowsFormsApplication1 {
                 indices[i * 3 + 2] = model.Triangles[i].v3;
             }
 
-            UpdatePositionandColor(new Vector3(x, y, z), Formules.stringToXnaColor(kleur), false);
+            UpdatePositionandColor(new Vector3(x, y, z), Formules.fromBrickColorToXnaColor(kleur), false);
         }
 
         // Moves the model's vertices to the position, in the colour; a selected brick is drawn in a darker shade to stand out.

@@ -22,12 +22,12 @@ namespace WindowsFormsApplication1 {
             else return (byte)Brick.BrickColor.White;
         }
 
-        public static Microsoft.Xna.Framework.Color stringToXnaColor(Brick.BrickColor s) {
-            if (s == Brick.BrickColor.Red) { return Microsoft.Xna.Framework.Color.Red; }
-            else if (s == Brick.BrickColor.Yellow) { return Microsoft.Xna.Framework.Color.Yellow; }
-            else if (s == Brick.BrickColor.Green) { return Microsoft.Xna.Framework.Color.Green; }
-            else if (s == Brick.BrickColor.Blue) { return Microsoft.Xna.Framework.Color.Blue; }
-            else return Microsoft.Xna.Framework.Color.White;
+        public static Color fromBrickColorToXnaColor(Brick.BrickColor kleur) {
+            if (kleur == Brick.BrickColor.Red) { return Color.Red; }
+            else if (kleur == Brick.BrickColor.Yellow) { return Color.Yellow; }
+            else if (kleur == Brick.BrickColor.Green) { return Color.Green; }
+            else if (kleur == Brick.BrickColor.Blue) { return Color.Blue; }
+            else return Color.White;
         }
 
 

@@ -42,9 +42,7 @@ namespace LibLegoRacers {
          */
         public bool LoadFromStream(Stream stream) {
             while (BinaryFile.PeekByte(stream) != -1) {
-                byte group = (byte)stream.ReadByte();
-
-                if (group != BLOCK_ID_CHECKPOINTS)
+                if (stream.ReadByte() != BLOCK_ID_CHECKPOINTS)
                     return false;
 
                 if (stream.ReadByte() != BinaryFile.LEFT_BRACKET)
@@ -53,8 +51,8 @@ namespace LibLegoRacers {
                 if (stream.ReadByte() != BinaryFile.TYPE_INT32)
                     return false;
 
-                Int32 checkpointc = BinaryFile.ReadInt32(stream);
-                this.Checkpoints = new checkpoint[checkpointc];
+                Int32 checkpointCount = BinaryFile.ReadInt32(stream);
+                this.Checkpoints = new checkpoint[checkpointCount];
 
                 if (stream.ReadByte() != BinaryFile.RIGHT_BRACKET)
                     return false;
@@ -62,7 +60,7 @@ namespace LibLegoRacers {
                 if (stream.ReadByte() != BinaryFile.LEFT_MOUSTACHE)
                     return false;
 
-                for (int i = 0; i < checkpointc; i++) {
+                for (int i = 0; i < checkpointCount; i++) {
                     this.Checkpoints[i] = new checkpoint();
 
                     if (stream.ReadByte() != BLOCK_ID_CHECKPOINTS)

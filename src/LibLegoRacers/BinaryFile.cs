@@ -54,7 +54,7 @@ namespace LibLegoRacers {
 
         public static int PeekByte(Stream stream) {
             int result = stream.ReadByte();
-            stream.Position -= 1L;
+            stream.Position -= 1;
 
             return result;
         }

@@ -31,7 +31,7 @@ namespace WindowsFormsApplication1 {
             xrot = (float)Math.Atan2(-dir.X, -dir.Z);
             yrot = (float)Math.Atan2(dir.Y, Math.Sqrt(dir.X * dir.X + dir.Z * dir.Z));
 
-            float aspectRatio = 1.3333334f;
+            float aspectRatio = 4f / 3f;
 
             viewMatrix = Matrix.CreateLookAt(eye, focus, up);
 
